@@ -26,6 +26,11 @@ namespace com.quavanex.alsavel.codegen.Infra.Tools
                     if (tokens[tokenIndex].TokenType == VSDResourceTokenType.Identifier)
                     {
                         // Now check the sequence
+                        if (tokenIndex + 3 >= tokens.Count)
+                        {
+                            throw new Exception("Syntax error.");
+                        }
+
                         if (tokens[tokenIndex + 1].TokenType != VSDResourceTokenType.Equals)
                         {
                             throw new Exception("Syntax error.");
