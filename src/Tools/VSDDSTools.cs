@@ -15,37 +15,38 @@ namespace com.quavanex.alsavel.codegen.Infra.Tools
         static public bool
         CheckoutFile (String iFilename)
         {
-            Process process = new Process();
-            
-            process.StartInfo.FileName = "adl_co";
-            // Wraps the name in quotes unless it already starts with one, so paths with spaces
-            // reach the command as one argument; null passes through unchanged.
-            process.StartInfo.Arguments = (iFilename != null && !iFilename.StartsWith("\""))
-                ? "\"" + iFilename + "\""
-                : iFilename;
-            process.StartInfo.UseShellExecute = false;
-            process.StartInfo.CreateNoWindow = true;
-            
-            try
+            using (Process process = new Process())
             {
-                if (!process.Start())
+                process.StartInfo.FileName = "adl_co";
+                // Wraps the name in quotes unless it already starts with one, so paths with spaces
+                // reach the command as one argument; null passes through unchanged.
+                process.StartInfo.Arguments = (iFilename != null && !iFilename.StartsWith("\""))
+                    ? "\"" + iFilename + "\""
+                    : iFilename;
+                process.StartInfo.UseShellExecute = false;
+                process.StartInfo.CreateNoWindow = true;
+            
+                try
+                {
+                    if (!process.Start())
+                        return false;
+                }
+                catch
+                {
                     return false;
-            }
-            catch
-            {
-                return false;
-            }
+                }
             
-            // Waits at most 20000 ms; a hung checkout is killed and counted as a failure.
-            if (!process.WaitForExit(20000))
-            {
-				process.Kill();
-                return false;
+                // Waits at most 20000 ms; a hung checkout is killed and counted as a failure.
+                if (!process.WaitForExit(20000))
+                {
+					process.Kill();
+                    return false;
+                }
+            
+                Int32 returnCode = process.ExitCode;
+            
+                return (returnCode == 0);
             }
-            
-            Int32 returnCode = process.ExitCode;
-            
-            return (returnCode == 0);
         }
         
         /// <summary>
