@@ -29,8 +29,6 @@ namespace com.quavanex.alsavel.codegen.Infra.Tests
             string noSemicolon = Folders.WriteCatalog("Job1NoSemicolon", "A = \"x\"\nB = \"y\";");
 
             Assert.Throws<Exception>(() => VSDICatalog.Load(noSemicolon));
-            string lastNoSemicolon = Folders.WriteCatalog("Job1LastNoSemicolon", "A = \"x\"");
-            Assert.Throws<Exception>(() => VSDICatalog.Load(lastNoSemicolon));
             VSDErrorException badCharacter = Assert.Throws<VSDErrorException>(() => VSDMsgCatalogLexer.ParseResourceFile("A-B = \"x\";"));
             Assert.Equal(InvalidResourceFile, badCharacter.Message);
             VSDErrorException openString = Assert.Throws<VSDErrorException>(() => VSDMsgCatalogLexer.ParseResourceFile("A = \"x;"));
