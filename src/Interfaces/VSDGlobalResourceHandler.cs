@@ -99,12 +99,12 @@ namespace com.quavanex.alsavel.codegen.Infra.Interfaces
 			// The catalogs are first looked for in resources\msgcatalog, two levels above the assembly directory,
 			// then in the directories listed in CATMsgCatalogPath
 			string assemblyLocation = Assembly.GetExecutingAssembly().Location;
-			FileInfo fileInfoCheck = new FileInfo(assemblyLocation);
+			FileInfo assemblyFile = new FileInfo(assemblyLocation);
 			// An assembly sitting less than two folders deep has no install folder, so only the
 			// environment paths are searched.
-			if (fileInfoCheck.Directory.Parent != null && fileInfoCheck.Directory.Parent.Parent != null)
+			if (assemblyFile.Directory.Parent != null && assemblyFile.Directory.Parent.Parent != null)
 			{
-				catalogPaths.Add(fileInfoCheck.Directory.Parent.Parent.FullName + "\\resources\\msgcatalog");
+				catalogPaths.Add(assemblyFile.Directory.Parent.Parent.FullName + "\\resources\\msgcatalog");
 			}
 
 			string envPath = Environment.GetEnvironmentVariable("CATMsgCatalogPath");
@@ -123,12 +123,12 @@ namespace com.quavanex.alsavel.codegen.Infra.Interfaces
 			// The images are first looked for in resources\graphic, two levels above the assembly directory,
 			// then in the directories listed in CATGraphicPath
 			string assemblyLocation = Assembly.GetExecutingAssembly().Location;
-			FileInfo fileInfoCheck = new FileInfo(assemblyLocation);
+			FileInfo assemblyFile = new FileInfo(assemblyLocation);
 			// Same layout rule as for catalogs: the install folder comes first, then
 			// CATGraphicPath entries.
-			if (fileInfoCheck.Directory.Parent != null && fileInfoCheck.Directory.Parent.Parent != null)
+			if (assemblyFile.Directory.Parent != null && assemblyFile.Directory.Parent.Parent != null)
 			{
-				graphicPaths.Add(fileInfoCheck.Directory.Parent.Parent.FullName + "\\resources\\graphic");
+				graphicPaths.Add(assemblyFile.Directory.Parent.Parent.FullName + "\\resources\\graphic");
 			}
 
 			string envPath = Environment.GetEnvironmentVariable("CATGraphicPath");

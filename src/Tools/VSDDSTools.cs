@@ -54,8 +54,8 @@ namespace com.quavanex.alsavel.codegen.Infra.Tools
         /// </summary>
         public static bool IsUnderAdeleProfile ()
         {
-            String fpath = Environment.GetEnvironmentVariable("ADL_WS");
-            if (null == fpath || fpath == "")
+            String workspace = Environment.GetEnvironmentVariable("ADL_WS");
+            if (null == workspace || workspace == "")
                 return false;
             else
                 return true;

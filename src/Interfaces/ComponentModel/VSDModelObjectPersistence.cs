@@ -142,14 +142,14 @@ namespace com.quavanex.alsavel.codegen.Infra.Interfaces.ComponentModel
                            value = "";
                         if (value.Contains("\n"))
                         {
-                            XmlElement subElt2 = iDocument.CreateElement(propertyName);
+                            XmlElement valueElt = iDocument.CreateElement(propertyName);
                             // One LF is added on each side of the CDATA text; reading strips
                             // exactly one from the first and last CDATA sections, so "x\ny"
                             // round-trips.
                             value = "\n" + value + "\n";
-                            XmlCDataSection cData2 = iDocument.CreateCDataSection(value);
-                            subElt2.AppendChild(cData2);
-                            elt.AppendChild(subElt2);
+                            XmlCDataSection cData = iDocument.CreateCDataSection(value);
+                            valueElt.AppendChild(cData);
+                            elt.AppendChild(valueElt);
                         }
                         else
                         {
