@@ -39,13 +39,11 @@ namespace com.quavanex.alsavel.codegen.Infra.Tools
                 // Waits at most 20000 ms; a hung checkout is killed and counted as a failure.
                 if (!process.WaitForExit(20000))
                 {
-					process.Kill();
+                    process.Kill();
                     return false;
                 }
             
-                Int32 returnCode = process.ExitCode;
-            
-                return (returnCode == 0);
+                return (process.ExitCode == 0);
             }
         }
         

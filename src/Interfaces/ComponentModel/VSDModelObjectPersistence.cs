@@ -75,8 +75,7 @@ namespace com.quavanex.alsavel.codegen.Infra.Interfaces.ComponentModel
         public static VSDModelObject Deserialize(string iText)
         {
             XmlDocument xmlDoc = StringToXml(iText);
-            VSDModelObject result = GetModelObject(xmlDoc.DocumentElement);
-            return result;
+            return GetModelObject(xmlDoc.DocumentElement);
         }
 
         /// <summary>
@@ -249,8 +248,7 @@ namespace com.quavanex.alsavel.codegen.Infra.Interfaces.ComponentModel
                             {
                                 if (cNode.NodeType == XmlNodeType.CDATA)
                                 {
-                                    XmlCDataSection cData = (XmlCDataSection)cNode;
-                                    String localValue = cData.Value;
+                                    String localValue = cNode.Value;
                                     int valuePrefixLength = 0;
                                     int valueSuffixLength = localValue.Length;
                                     if (valueSuffixLength > 0)
