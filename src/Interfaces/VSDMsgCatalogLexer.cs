@@ -5,7 +5,7 @@ using System.Text;
 namespace com.quavanex.alsavel.codegen.Infra.Interfaces
 {
     /// <summary>
-    /// Lexer adapted to messages.xml file
+    /// Lexer for message catalog (.CATNls) files
     /// </summary>
     public class VSDMsgCatalogLexer
     {
